@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[AddComponentMenu("UnityFS/Helpers/Mirror Wing")]
+[ExecuteInEditMode]
+public class MirrorWing : MonoBehaviour
+{
+}
