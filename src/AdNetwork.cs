@@ -42,7 +42,7 @@ public class AdNetwork
 		if (Admob_Interstitial_Id != string.Empty) {
 			GoogleAdMob.createInterstitial (Admob_Interstitial_Id);	
 		}
-		if (Chartboost_Id != null) {
+		if (Chartboost_Id != string.Empty) {
 			ChartboostCustomScript.Instance.initChartboost ();
 		}
 		if (Leadbolt_Apptracker_Id != string.Empty) {

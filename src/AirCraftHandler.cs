@@ -362,7 +362,7 @@ public class AirCraftHandler : MonoBehaviour {
 			if(hurdleIndex<0){
 				bool flag = false;
 				for(int i=0; i<missionArray[GameConstants.levelNo].levelValues.Length; i++){
-					if(missionArray[GameConstants.levelNo].levelValues[i]  == hurdleIndex){
+					if(missionArray[GameConstants.levelNo].levelValues[i]  == Mathf.Abs(hurdleIndex)){
 						flag = true;
 						missionIndex++;
 						CalculateScore(hurdleIndex);

@@ -146,7 +146,7 @@ public class LevelSelection : MonoBehaviour {
 	
 	public void Unlocklevel_OnClick(GameObject sender)
 	{
-		
+		InAppStore.Purchase(AdNetworkID_IOS.UnlockId, gameObject);
 	}
 	
 	public void FlyButton_OnClick(GameObject sender)
@@ -184,7 +184,7 @@ public class LevelSelection : MonoBehaviour {
 			PlayerPrefs.SetInt("unlocked",1);
 			PlayerPrefs.Save();
 			
-			GameObject[] lockedSprites = GameObject.FindGameObjectsWithTag("LockedSpritePrefab");
+			GameObject[] lockedSprites = GameObject.FindGameObjectsWithTag("LockSprite");
 			int j =  lockedSprites.Length;
 			for  (int i = 0; i < transform.childCount; i++)
 			{

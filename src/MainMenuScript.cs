@@ -138,6 +138,7 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	//---------------------------- RESTORE BUTTON CLICK LISTENER -------------------------//
 	public void RestoreButton_OnClick(GameObject sender){
+		InAppStore.Restore(gameObject);
 	}
 	
 	
@@ -174,7 +175,7 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	
 public void RemoveAdsButton_OnClick(GameObject sender){
-		
+		InAppStore.Purchase(AdNetworkID_IOS.APP_PACKAGE_IOS + ".removeads", gameObject);
 	}
 	
 	public void StoreSuccessfullPurchaseEventListener(string productId)

@@ -78,7 +78,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 		
 		text_total_cash = GameObject.Find("text_total_cash").GetComponent<TextMesh>();
 		text_rank = GameObject.Find("text_total_rank").GetComponent<TextMesh>();
-		totalCash = PlayerPrefs.GetInt("totalcash");
+		totalCash = PlayerPrefs.GetInt("totalcoins");
 		text_total_cash.text = totalCash+"";
 		totalRank = PlayerPrefs.GetInt("rank");
 		text_rank.text = PlayerPrefs.GetInt("unlockedlevels", 1)+"";
@@ -94,7 +94,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 			}
 		}
 
-		powerBarsArray [0].SetActive (true);
+		powerBarsArray [index].SetActive (true);
 		for (int i = 0; i < weaponsLabelButtons.Length; i++) {
 			// Each label button reports its weapon index through its Tagging value, which
 			// WeaponSelectionButton_OnClick uses as the new index.
@@ -116,8 +116,10 @@ public class WeaponSelectionScript : MonoBehaviour {
 		iTween.ColorTo(GunPassButton,iTween.Hash("name","colorTween","color",Color.blue,"time",0.8f,"looptype",iTween.LoopType.pingPong));
 		iTween.PunchScale (GunPassButton, iTween.Hash ("x", GunPassButton.transform.localScale.x + 1, "y", GunPassButton.transform.localScale.y + 1, "time", 0.9f));
 		LOCKED= GameObject.Find("Locked");
+		notEnoughCoinsDialog = GameObject.Find("NotEnoughCoinsDialog");
 
 		LOCKED.SetActive(false);
+		notEnoughCoinsDialog.SetActive(false);
 		UnlockAllButton.SetActive(false);
 
 		if(isUnlockAll)
@@ -200,6 +202,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             FlurryAgent.Instance.logEvent("Buy All Weapon Click ");
         }
 		PlayButtonSound();
+		InAppStore.Purchase(AdNetworkID_IOS.APP_PACKAGE_IOS + ".unlockallweapons", gameObject);
 	}
 
 	/// <summary>
@@ -303,11 +306,11 @@ public class WeaponSelectionScript : MonoBehaviour {
 		BuyButton.SetActive(false);
 		obj_Cost.SetActive(false);
 
-		PlayerPrefs.SetInt("totalcash",totalCash);
+		PlayerPrefs.SetInt("totalcoins",totalCash);
 		PlayerPrefs.SetInt("weapon"+index,1);
 		PlayerPrefs.Save();
 
-		GameConstants.totalCash = PlayerPrefs.GetInt("totalcash",0);
+		GameConstants.totalCash = PlayerPrefs.GetInt("totalcoins",0);
 
 		text_total_cash.text = totalCash+"";
 
