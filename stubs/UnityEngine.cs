@@ -519,11 +519,15 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
+			// What a Start switches on starts in the same frame, before any Update.
+			List<MonoBehaviour> fresh;
+			while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
 			{
-				if (!b.isActiveAndEnabled || b.started) continue;
-				b.started = true;
-				Send(b, "Start", null);
+				foreach (MonoBehaviour b in fresh.Where(b => b.isActiveAndEnabled && !b.started))
+				{
+					b.started = true;
+					Send(b, "Start", null);
+				}
 			}
 			if (pointer)
 			{

@@ -41,6 +41,7 @@ static class Play
 	{
 		Open("Game", level);
 		Tap("FlyButton");
+		Engine.Run(1);
 		foreach (int k in hurdles)
 		{
 			Aircraft.transform.position = Find("Level" + (level + 1)).transform.FindChild("Hurdles").FindChild("Hurdle" + k).position;
