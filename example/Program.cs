@@ -66,7 +66,7 @@ public static class Program
 				{
 					TextMesh text = g.GetComponent<TextMesh>();
 					if (text) Console.WriteLine("  text " + g.name + ": " + text.text);
-					else if (g.GetComponent<DialogButton>() && g.GetComponent<Collider>()) Console.WriteLine("  button " + g.name);
+					else if ((g.GetComponent<DialogButton>() || g.GetComponent<Level>()) && g.GetComponent<Collider>()) Console.WriteLine("  button " + g.name);
 				}
 				break;
 			case "quit":

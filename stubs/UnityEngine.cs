@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 		internal Object Copy() { return (Object)MemberwiseClone(); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -102,9 +101,7 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Animation animation { get { return gameObject.animation; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
 	}
@@ -124,7 +121,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Transform : Component
 	{
@@ -264,7 +261,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public class Rigidbody : Component
@@ -308,7 +304,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 	public class Sprite : Object { }
-	public enum AudioRolloffMode { Logarithmic, Linear }
+	public enum AudioRolloffMode { Linear }
 
 	public class AudioSource : Component
 	{
@@ -379,7 +375,7 @@ namespace UnityEngine
 		public static int width = 960, height = 640;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -500,7 +496,7 @@ namespace UnityEngine
 
 		public static void Load(string name)
 		{
-			objects.ForEach(g => g.destroyed = true);
+			objects.ForEach(Kill);
 			objects = new List<GameObject>();
 			invokes.Clear();
 			contacts.Clear();
@@ -690,8 +686,14 @@ namespace UnityEngine
 			foreach (GameObject part in Tree(g))
 			{
 				objects.Remove(part);
-				part.destroyed = true;
+				Kill(part);
 			}
+		}
+
+		static void Kill(GameObject g)
+		{
+			g.destroyed = true;
+			g.components.ForEach(c => c.destroyed = true);
 		}
 
 		// Overlaps of each moving, non-kinematic body's colliders with the others, as the physics
