@@ -28,7 +28,7 @@ namespace UnityEngine
 			GameObject copy = Engine.Clone((GameObject)original, null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			if (!Engine.building) Engine.Tree(copy).ForEach(Engine.Wake);
+			if (!Engine.building) Engine.Tree(copy).Where(g => g.activeInHierarchy).ToList().ForEach(Engine.Wake);
 			return copy;
 		}
 
