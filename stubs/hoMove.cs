@@ -1,5 +1,6 @@
-// Stand-in for the hoMove waypoint mover: a small working replacement written from the game's calls.
-// It moves its object along its waypoints at speed; currentPoint counts the waypoints reached.
+// Stand-ins for the hoMove waypoint mover and the SmoothLookAt camera helper: small working
+// replacements written from the game's calls. hoMove moves its object along its waypoints at speed;
+// currentPoint counts the waypoints reached.
 using UnityEngine;
 
 public class hoMove : MonoBehaviour
@@ -43,7 +44,7 @@ public class hoMove : MonoBehaviour
 	}
 }
 
-// Stand-in for the SmoothLookAt camera helper: turns its object toward target each frame.
+// SmoothLookAt turns its object toward target each frame.
 public class SmoothLookAt : MonoBehaviour
 {
 	public Transform target;
