@@ -50,7 +50,9 @@ public static class Program
 				Engine.Key(Enum.Parse<KeyCode>(rest));
 				break;
 			case "call":
-				// As a Unity UI button calls a handler: on the first active script that has it.
+				// As a Unity UI button calls a handler: on the first active script that has it. The store's
+				// answers come only from the store.
+				if (rest == "StoreSuccessfullPurchaseEventListener" || rest == "StoreSuccessRestoreEventListener") throw new ArgumentException(rest + " is the store's answer; only the store calls it");
 				MonoBehaviour script = Engine.Behaviours().FirstOrDefault(b => b.GetType().GetMethod(rest) != null);
 				if (script == null) throw new ArgumentException("no active script has " + rest);
 				MethodInfo handler = script.GetType().GetMethod(rest);

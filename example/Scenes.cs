@@ -155,7 +155,8 @@ public static class Scenes
 
 	static void Game()
 	{
-		Camera hudCamera = Cam("Hud Camera", 1000, 0);
+		// The HUD, the dialogs, their camera and the panel stand below the ground, where no flight reaches.
+		Camera hudCamera = Cam("Hud Camera", 1000, -1000);
 		Cam("SharedCameraFollow", 0, 20, "MainCamera");
 		Cam("InsideCamera", 0, 0).enabled = false;
 		Cam("CrashCamera", 0, 0);
@@ -183,6 +184,8 @@ public static class Scenes
 		AirCraftHandler handler = aircraft.AddComponent<AirCraftHandler>();
 		Trigger("Sensor", aircraft, 0, 0, 0, 3).AddComponent<Sensor>();
 		Make("SpotLight", aircraft, 0, -2).tag = "SpotLight";
+		handler.PoliceHanging = Make("PoliceHanging", aircraft, 0, -3);
+		handler.PoliceHanging.AddComponent<Animation>();
 		handler.sound = Sound("ClickSound");
 		handler.RingpassAudioClip = new AudioClip();
 		handler.paths = new Transform[10];
@@ -194,8 +197,9 @@ public static class Scenes
 			handler.levelsArray[i] = level.transform;
 			GameObject rings = Make("Hurdles", level, 0, 0);
 			Make("Objective" + (i + 1), level, 0, 0);
-			// After the level's hurdles, one free hurdle of its first value.
-			for (int k = 0; k < hurdles[i].Length + (i > 0 ? 1 : 0); k++)
+			// After the level's hurdles, one free hurdle of its first value. Level 0 ends at the speeding
+			// car's range, so it has no hurdle.
+			for (int k = 0; k < (i > 0 ? hurdles[i].Length + 1 : 0); k++)
 			{
 				Hurdle hurdle = Trigger("Hurdle" + (k + 1), rings, 30, 5, 50 + 30 * k, 4).AddComponent<Hurdle>();
 				hurdle.isFreeValue = k == hurdles[i].Length;
@@ -203,7 +207,8 @@ public static class Scenes
 			}
 			if (i > 0) Trigger("GansterRange", level, -60, 5, 100, 20);
 		}
-		Car("PoliceCar", "PoliceCar", new Vector3(-20, 1, 0), 2, 20, false);
+		// The police car blocks the speeding cars' road past the end of their route.
+		Car("PoliceCar", "PoliceCar", new Vector3(0, 1, 1100), 2, 20, false);
 		for (int g = 1; g <= 3; g++)
 		{
 			GameObject gangster = Make("Gangster" + g, null, -60 + 4 * g, 1, 90);
@@ -215,7 +220,7 @@ public static class Scenes
 			walk.StartMove();
 		}
 
-		GameObject hud = Make("HUD", null, 1000, 0);
+		GameObject hud = Make("HUD", null, 1000, -1000);
 		Text("Text_Time", Make("Clock", hud, 0, 28), 0, 0);
 		Button("FlyButton", hud, 0, 0);
 		handler.PauseButton = Button("PauseButton", hud, 40, 28);
@@ -232,7 +237,7 @@ public static class Scenes
 		brake.AddComponent<SpriteRenderer>();
 		hudCamera.gameObject.AddComponent<HudCameraScript>().breakButton = brake;
 
-		GameObject dialogs = Make("Dialogs", null, 1000, 0);
+		GameObject dialogs = Make("Dialogs", null, 1000, -1000);
 		Make("transparent", dialogs, 0, 0, 1);
 		Text("MissionStatsDisplayMessage", dialogs, 20, 10);
 		GameObject pause = Make("GamePauseDialog", dialogs, 0, 0, -1);
@@ -251,9 +256,8 @@ public static class Scenes
 		Button("button_likeit", rating, -5, -15);
 		Button("button_notnow", rating, 5, -15);
 
-		if (GameConstants.levelNo != 0) return;
-		// Level 0's chase: three speeding cars on the aircraft's line, one chosen at random, six chase
-		// cameras and the traffic waves.
+		// The chase, for every level as the scripts check the level themselves: three speeding cars on
+		// the aircraft's line, one chosen at random on level 0, six chase cameras and the traffic waves.
 		GameObject traffic = Make("TrafficCars", null, 0, 0);
 		GameObject[] speeding = new GameObject[3];
 		hoMove[] moves = new hoMove[3];
@@ -280,7 +284,7 @@ public static class Scenes
 		director.cam = cams;
 		director.car = moves;
 		director.hud = hud;
-		director.panel = Make("Panel", null, 1000, 0);
+		director.panel = Make("Panel", null, 1000, -1000);
 		GameObject[] waves = new GameObject[10];
 		for (int w = 0; w < 10; w++) waves[w] = Hidden(Car("Vehicle" + (w + 1), "WaypointVehicle", new Vector3(300 + 10 * w, 1, 0), 30, 30, true));
 		Make("Traffic", null, 0, 0).AddComponent<WPointVehicle>().ob = waves;

@@ -31,16 +31,17 @@ public class ChaseTests
 	public void C3_AVehicleStopsWhileSomethingIsAhead()
 	{
 		Play.Open("Game", 0);
-		Engine.Run(3);
+		Engine.Run(10);
 		GameObject car = SpeedingCar();
-		Transform police = Play.Find("PoliceCar").transform;
-		police.position = car.transform.position + new Vector3(0, 0, 50);
-		Engine.Frame(Engine.frameLength);
-		Assert.True(car.GetComponent<hoMove>().speed == 0 && GameConstants.animationComplete);
-		police.position = new Vector3(-20, 1, 0);
+		hoMove move = car.GetComponent<hoMove>();
+		Assert.True(move.speed == 0 && GameConstants.laser && GameConstants.animationComplete && Play.Active("PoliceCar"));
+		Play.Tap("FlyButton");
+		Play.Drag("Scroller", 0, 20);
 		Vector3 wheel = car.transform.GetChild(1).eulerAngles;
-		Engine.Frame(Engine.frameLength);
-		Assert.True(car.GetComponent<hoMove>().speed == 50 && car.transform.GetChild(1).eulerAngles != wheel);
+		Engine.Run(1);
+		Assert.True(!Play.Active("PoliceCar") && move.speed == 50 && car.transform.GetChild(1).eulerAngles != wheel);
+		Engine.Run(2);
+		Assert.Equal(move.waypoints.Length - 1, move.currentPoint);
 	}
 
 	[Fact]

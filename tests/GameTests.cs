@@ -183,6 +183,7 @@ public class GameTests
 		Engine.Run(0.5f);
 		Assert.True(Play.Find("PoliceCar").transform.position.z > policeCar && Play.Find("GameOverCamera").GetComponent<Camera>().enabled);
 		Assert.True(GameObject.FindGameObjectsWithTag("Gangster").All(g => g.animation.IsPlaying("HandsUp")) && !Play.Active("GameCompleteDialog"));
+		Assert.True(Play.Find("PoliceHanging").animation.IsPlaying("PoliceJumpAnimation"));
 		Engine.Run(4);
 		Assert.True(Play.Active("GameCompleteDialog") && Play.Text("Over_Text_Coins") == "500");
 	}
