@@ -170,7 +170,7 @@ namespace UnityEngine
 		public void LookAt(Vector3 point)
 		{
 			Vector3 d = point - position;
-			eulerAngles = new Vector3(-Degrees(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)), Degrees(d.x, d.z), 0);
+			eulerAngles = new Vector3(-Degrees(d.y, (float)Math.Sqrt(d.x * d.x + d.z * d.z)), Degrees(d.x, d.z), 0);
 		}
 
 		static float Degrees(float y, float x) { return (float)(Math.Atan2(y, x) * 180 / Math.PI); }

@@ -83,7 +83,7 @@ public class iTween : MonoBehaviour
 			delay -= dt;
 			return;
 		}
-		elapsed = Mathf.Min(elapsed + dt, time);
+		elapsed = Math.Min(elapsed + dt, time);
 		float p = time > 0 ? elapsed / time : 1;
 		Apply(backwards ? 1 - p : p);
 		if (elapsed < time) return;
@@ -104,7 +104,7 @@ public class iTween : MonoBehaviour
 	void Apply(float p)
 	{
 		Vector3 v = from + (to - from) * p;
-		Vector3 punch = from + to * (Mathf.Sin(p * 2 * Mathf.PI) * (1 - p));
+		Vector3 punch = from + to * ((float)Math.Sin(p * 2 * Math.PI) * (1 - p));
 		if (kind == "position") transform.position = v;
 		else if (kind == "rotation") transform.eulerAngles = v;
 		else if (kind == "scale") transform.localScale = v;
