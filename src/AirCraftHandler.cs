@@ -173,8 +173,9 @@ public class AirCraftHandler : MonoBehaviour {
 		}else{
 			// This needs at least 10 spawn paths. Random.Range(int,int) never returns the upper
 			// bound.
-			transform.position=paths[UnityEngine.Random.Range(0,10)].position;
-			transform.rotation=paths[UnityEngine.Random.Range(0,10)].rotation;
+			int path = UnityEngine.Random.Range(0,10);
+			transform.position=paths[path].position;
+			transform.rotation=paths[path].rotation;
 	
 			gameTimer.StartTimer();
 			Text_Time.gameObject.SetActive(false);
@@ -395,8 +396,8 @@ public class AirCraftHandler : MonoBehaviour {
 				if(missionIndex >= missionArray[GameConstants.levelNo].levelValues.Length){
 					GameConstants.totalCoins += currentCoins;
 					GameConstants.isGameOver = true;
-					// While "unlocked" is 1, the stored unlock progress is left untouched.
-					if(PlayerPrefs.GetInt("unlocked",0) !=1){
+					// While "unlocked" is 1, the stored unlock progress is left untouched; it never goes down.
+					if(PlayerPrefs.GetInt("unlocked",0) !=1 && PlayerPrefs.GetInt("unlockedlevels",0) < GameConstants.levelNo + 1){
 						PlayerPrefs.SetInt("unlockedlevels", (GameConstants.levelNo + 1));
 					}
 					PlayerPrefs.SetInt ("totalcoins", GameConstants.totalCoins);
@@ -422,7 +423,7 @@ public class AirCraftHandler : MonoBehaviour {
 			{
 				GameConstants.totalCoins += currentCoins;
 				GameConstants.isGameOver = true;
-				if(PlayerPrefs.GetInt("unlocked",0) !=1){
+				if(PlayerPrefs.GetInt("unlocked",0) !=1 && PlayerPrefs.GetInt("unlockedlevels",0) < GameConstants.levelNo + 1){
 					PlayerPrefs.SetInt("unlockedlevels", (GameConstants.levelNo + 1));
 				}
 				
@@ -431,7 +432,8 @@ public class AirCraftHandler : MonoBehaviour {
 				
 
 				Debug.Log("Game Mission Completed ");
-				ShowMissionStatMessage("Level Completed", "MissionComplete");
+				// Level 0 runs MissionComplete itself below, so its message calls nothing back.
+				ShowMissionStatMessage("Level Completed", GameConstants.levelNo==0 ? "" : "MissionComplete");
 				
 				
 				
@@ -932,8 +934,9 @@ public class AirCraftHandler : MonoBehaviour {
 			HideControls(true);
 			// This uses only the first 7 spawn paths. The upper bound of Random.Range(int,int) is
 			// excluded.
-			transform.position = paths[UnityEngine.Random.Range(0,7)].position;
-			transform.rotation = paths[UnityEngine.Random.Range(0,7)].rotation;
+			int path = UnityEngine.Random.Range(0,7);
+			transform.position = paths[path].position;
+			transform.rotation = paths[path].rotation;
 		}
 		GetComponent<BBHeliDamageControl>().Reset();
 		if(GameConstants.levelNo==0)

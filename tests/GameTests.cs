@@ -47,6 +47,10 @@ public class GameTests
 	{
 		Play.FlyHurdles(6, 1, 2);
 		Assert.True(Play.Aircraft.GetComponentsInChildren<AudioSource>()[1].isPlaying && !Play.Logged("Level Completed"));
+		PlayerPrefs.SetInt("unlockedlevels", 9);
+		Play.Aircraft.transform.position = Play.Find("Level7").transform.FindChild("Hurdles").FindChild("Hurdle3").position;
+		Engine.Frame(Engine.frameLength);
+		Assert.True(Play.Logged("Level Completed") && Play.Saved("unlockedlevels=9"));
 		Play.FlyHurdles(6, 1, 2, 3);
 		Assert.True(Play.Logged("Level Completed") && Play.Saved("totalcoins=45") && Play.Saved("unlockedlevels=7"));
 		Engine.Run(8.5f);
@@ -169,12 +173,12 @@ public class GameTests
 	[Fact]
 	public void G14_ReachingTheRangeCompletesTheLevel()
 	{
-		Play.Open("Game", 0);
+		Play.Open("Game", 0, "unlockedlevels=5");
 		Engine.Run(3);
 		Play.Tap("FlyButton");
 		Play.Aircraft.transform.position = GameObject.FindGameObjectWithTag("OverspeedVehicle").transform.position + new Vector3(0, 4, 0);
 		Engine.Run(1.1f);
-		Assert.True(Play.Logged("Level Completed") && Play.Active("GameCompleteDialog"));
+		Assert.True(Play.Logged("Level Completed") && Play.Active("GameCompleteDialog") && Play.Saved("unlockedlevels=5"));
 		Play.Open("Game", 1);
 		Play.Tap("FlyButton");
 		Play.Aircraft.transform.position = Play.Find("GansterRange").transform.position;
