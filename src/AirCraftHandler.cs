@@ -120,7 +120,7 @@ public class AirCraftHandler : MonoBehaviour {
 			GameObject.Find ("button_notnow").GetComponent<DialogButton> ().TouchDown_Click_Event += notNowButton_OnClickListener;
 			ratingDialog.SetActive (false);
 		}
-		CrashCamera = GameObject.Find("CrashCamera").GetComponent<Camera>() as Camera;
+		CrashCamera = GameObject.Find("CrashCamera").GetComponent<Camera>();
 		CrashCamera.enabled = false;
 		GameOverCamera = GameObject.Find("GameOverCamera");
 		GameOverCamera.GetComponent<Camera>().enabled = false;
@@ -154,7 +154,7 @@ public class AirCraftHandler : MonoBehaviour {
 			// Each entry is the ordered list of hurdle indices that level expects. The score per
 			// index comes from CalculateScore. For example, level 1 {1,1,1} pays 3 × 10 = 30
 			// coins.
-			missionArray = new MissionLevels[10];
+			missionArray = new MissionLevels[GameConstants.totalLevels];
 			for(int i=0; i<missionArray.Length; i++){
 				missionArray[i] = new MissionLevels();
 			}
@@ -361,10 +361,8 @@ public class AirCraftHandler : MonoBehaviour {
 	{
 		if(!GameConstants.isGameOver && GameConstants.CurrentGameMode!=GameMode.FreeRoam ){
 			if(hurdleIndex<0){
-				bool flag = false;
 				for(int i=0; i<missionArray[GameConstants.levelNo].levelValues.Length; i++){
 					if(missionArray[GameConstants.levelNo].levelValues[i]  == Mathf.Abs(hurdleIndex)){
-						flag = true;
 						missionIndex++;
 						CalculateScore(hurdleIndex);
 						break;
@@ -515,9 +513,9 @@ public class AirCraftHandler : MonoBehaviour {
 		rigidbody.isKinematic=true;
 		
 		// Any mesh renderer turned off during the flight is shown again.
-		MeshRenderer[] gameObjectsToKeep=gameObject.GetComponentsInChildren<MeshRenderer>();
-		for(int i=0; i<gameObjectsToKeep.Length;i++){
-			gameObjectsToKeep[i].enabled=true;
+		MeshRenderer[] renderers=gameObject.GetComponentsInChildren<MeshRenderer>();
+		for(int i=0; i<renderers.Length;i++){
+			renderers[i].enabled=true;
 		}
 		
 		ScrollerBg.transform.GetChild(0).GetComponent<ScrollerDragScript>().Reset();
@@ -607,8 +605,7 @@ public class AirCraftHandler : MonoBehaviour {
 			GameObject gameOverCameraDestinationObj = GameObject.Find("GangsterPosition"+(GameConstants.levelNo+1));
 			iTween.MoveTo(GameOverCamera, iTween.Hash("position", gameOverCameraDestinationObj.transform.localPosition,"time",1.0f,"easetype", iTween.EaseType.linear));
 
-			Vector3 eulerAngles = new Vector3(gameOverCameraDestinationObj.transform.eulerAngles.x, gameOverCameraDestinationObj.transform.eulerAngles.y, gameOverCameraDestinationObj.transform.eulerAngles.z);
-			iTween.RotateTo(GameOverCamera,iTween.Hash("rotation", eulerAngles,"time",2.5f,"easetype", iTween.EaseType.linear));
+			iTween.RotateTo(GameOverCamera,iTween.Hash("rotation", gameOverCameraDestinationObj.transform.eulerAngles,"time",2.5f,"easetype", iTween.EaseType.linear));
 			
 		}
 		AdjustGOCameraAtPolice();
@@ -631,7 +628,7 @@ public class AirCraftHandler : MonoBehaviour {
 		GameObject gameOverCameraDestinationObj = GameObject.Find("HeliDroppingPosition"+(GameConstants.levelNo+1));
 		
 		transform.position = gameOverCameraDestinationObj.transform.position;
-		transform.eulerAngles = new Vector3(gameOverCameraDestinationObj.transform.eulerAngles.x, gameOverCameraDestinationObj.transform.eulerAngles.y, gameOverCameraDestinationObj.transform.eulerAngles.z);
+		transform.eulerAngles = gameOverCameraDestinationObj.transform.eulerAngles;
 		
 		// The body is frozen so physics does not pull the helicopter away from the staged drop
 		// point.
@@ -729,7 +726,7 @@ public class AirCraftHandler : MonoBehaviour {
 		GameOverDialog.transform.FindChild("Over_NextButton").gameObject.SetActive(false);
 		
 		// A low drag is restored on the body before it is reset for the next attempt.
-		GetComponent<Transform>().rigidbody.drag=0.01f;
+		rigidbody.drag=0.01f;
 		
 		
 		
@@ -957,23 +954,23 @@ public class AirCraftHandler : MonoBehaviour {
 	// Create AudioSource Runtime
 	public AudioSource CreateAudioSource(AudioClip clip)
 	{
-		AudioSource temp = gameObject.AddComponent<AudioSource>();
-		temp.clip=clip;
+		AudioSource source = gameObject.AddComponent<AudioSource>();
+		source.clip=clip;
 		// The created source never plays by itself. It only plays when called, such as on a ring
 		// pass.
-		temp.playOnAwake=false;
+		source.playOnAwake=false;
 		
-		temp.loop=false;
-		temp.rolloffMode=AudioRolloffMode.Linear;
-		temp.Stop();
-		return temp;
+		source.loop=false;
+		source.rolloffMode=AudioRolloffMode.Linear;
+		source.Stop();
+		return source;
 	}
 	// Create Timer Runtime
-	private Timer CreateTimer(int delay_)
+	private Timer CreateTimer(int delay)
 	{
-		GameObject tempGameObject = (GameObject)Instantiate(GameObject.Find ("Timer").gameObject, Vector3.zero , Quaternion.identity );		
-		Timer temp=(Timer)tempGameObject.GetComponent("Timer");
-		temp.SetTimeDuration(delay_);
-		return temp;
+		GameObject timerObject = (GameObject)Instantiate(GameObject.Find ("Timer"), Vector3.zero , Quaternion.identity );		
+		Timer timer=(Timer)timerObject.GetComponent("Timer");
+		timer.SetTimeDuration(delay);
+		return timer;
 	}
 }
