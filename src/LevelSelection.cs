@@ -69,10 +69,10 @@ public class LevelSelection : MonoBehaviour {
 		
 		for  (int i = 0; i < transform.childCount; i++)
 		{
-			Transform Level = transform.FindChild("Level" + (i+1));
-			if(Level != null)
+			Transform levelTransform = transform.FindChild("Level" + (i+1));
+			if(levelTransform != null)
 			{
-				Level myLevel = Level.gameObject.AddComponent<Level>();
+				Level myLevel = levelTransform.gameObject.AddComponent<Level>();
 				myLevel.tag = i;
 				if(i > unlockedLevels)
 				{
@@ -107,20 +107,19 @@ public class LevelSelection : MonoBehaviour {
 				unlockLevelsButton.gameObject.SetActive(false);
 			}
 			GameObject[] lockedSprites = GameObject.FindGameObjectsWithTag("LockSprite");
-		int j =  lockedSprites.Length;
 		for  (int i = 0; i < transform.childCount; i++)
 		{
-			Transform Level = transform.FindChild("Level" + (i+1));
-			if(Level != null)
+			Transform levelTransform = transform.FindChild("Level" + (i+1));
+			if(levelTransform != null)
 			{
-				Level myLevel = Level.gameObject.GetComponent<Level>();
+				Level myLevel = levelTransform.gameObject.GetComponent<Level>();
 				if(myLevel != null)
 				{
 					myLevel.isLocked = false;
 				}
 			}
 		}
-		for(int i =0 ; i < j ;i++)
+		for(int i =0 ; i < lockedSprites.Length ;i++)
 		{
 			Destroy(lockedSprites[i].gameObject);
 		}
@@ -161,10 +160,10 @@ public class LevelSelection : MonoBehaviour {
 		
 		for  (int i = 0; i < transform.childCount; i++)
 		{
-			Transform Level = transform.FindChild("Level" + (i+1));
-			if(Level != null)
+			Transform levelTransform = transform.FindChild("Level" + (i+1));
+			if(levelTransform != null)
 			{
-				Level myLevel = Level.gameObject.AddComponent<Level>();
+				Level myLevel = levelTransform.gameObject.AddComponent<Level>();
 				myLevel.tag = i;
 				myLevel.isLocked = true;
 				
@@ -185,17 +184,16 @@ public class LevelSelection : MonoBehaviour {
 			PlayerPrefs.Save();
 			
 			GameObject[] lockedSprites = GameObject.FindGameObjectsWithTag("LockSprite");
-			int j =  lockedSprites.Length;
 			for  (int i = 0; i < transform.childCount; i++)
 			{
-				Transform Level = transform.FindChild("Level" + (i+1));
-				if(Level != null)
+				Transform levelTransform = transform.FindChild("Level" + (i+1));
+				if(levelTransform != null)
 				{
-					Level myLevel = Level.gameObject.GetComponent<Level>();
+					Level myLevel = levelTransform.gameObject.GetComponent<Level>();
 					myLevel.isLocked = false;
 				}
 			}
-			for(int i =0 ; i < j ;i++)
+			for(int i =0 ; i < lockedSprites.Length ;i++)
 			{
 				Destroy(lockedSprites[i].gameObject);
 			}
@@ -263,10 +261,10 @@ void Update () {
 	}
 	
 	void OnMouseUpEvent() {
-        Ray _ray = cam.ScreenPointToRay(Input.mousePosition);
+        Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		oldPoint = Input.mousePosition.x;
 
-		hits = Physics.RaycastAll(_ray);
+		hits = Physics.RaycastAll(ray);
 		
 		foreach(RaycastHit hit in hits){
 			if(hit.collider != null && hit.collider.tag == "Level" && !disableSelection){
@@ -279,7 +277,6 @@ void Update () {
 				else
 				{
 				
-				Vector3 LevelButton = hit.collider.transform.position;
 				HoverSprite.transform.parent = hit.collider.transform;
 				HoverSprite.transform.localPosition = new Vector3(0,0,0);
 				GameConstants.levelNo = hit.collider.GetComponent<Level>().tag;

@@ -145,11 +145,7 @@ public class MainMenuScript : MonoBehaviour {
 	
 	public void StoreSuccessRestoreEventListener(string productId)
 	{ 
-		string Prefix = string.Empty;
-		
-		Prefix = AdNetworkID_IOS.APP_PACKAGE_IOS;
-		
-		if(productId == Prefix + ".removeads")
+		if(productId == AdNetworkID_IOS.APP_PACKAGE_IOS + ".removeads")
 		{
 			Debug.Log("**** MainMenu:  RestoreSuccessfullEventListener:-" + productId + "-");
 					GameConstants.DisableAds();
@@ -159,7 +155,7 @@ public class MainMenuScript : MonoBehaviour {
 					GameObject.Find("RemoveAdsButton").SetActive(false);
 					}
 		}
-		else if(productId == Prefix + ".unlockall")
+		else if(productId == AdNetworkID_IOS.APP_PACKAGE_IOS + ".unlockall")
 		{
 			Debug.Log("**** MainMenu:  RestoreSuccessfullEventListener:-" + productId + "-");
 			PlayerPrefs.SetInt("unlockedlevels",GameConstants.totalLevels);
@@ -203,8 +199,7 @@ public void RemoveAdsButton_OnClick(GameObject sender){
 			sender.GetComponent<DialogButton>().Normal();
 			lockedMissionDialog.SetActive(true);
 			GameObject[] btns = GameObject.FindGameObjectsWithTag("Button");
-			int count = btns.Length;
-			for(int i = 0 ; i < count ; i++){
+			for(int i = 0 ; i < btns.Length ; i++){
 			btns[i].gameObject.GetComponent<DialogButton>().SetActive(false);
 			}
 		}
@@ -215,11 +210,10 @@ public void RemoveAdsButton_OnClick(GameObject sender){
 	public void lockedMissionOkButton_OnClickListener(GameObject sender){
 		PlayButtonSound();
 			GameObject[] btns = GameObject.FindGameObjectsWithTag("Button");
-			int count = btns.Length;
 		
 			lockedMissionDialog.SetActive(false);
 		
-			for(int i = 0 ; i < count ; i++){
+			for(int i = 0 ; i < btns.Length ; i++){
 			btns[i].gameObject.GetComponent<DialogButton>().SetActive(true);
 			}
 	}	
