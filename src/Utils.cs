@@ -62,14 +62,11 @@ public class Utils {
 	}
 
 	/// <summary>
-	/// Only scale x and position x are rescaled; the computed y is not applied.
+	/// Only scale x and position x are rescaled.
 	/// </summary>
 	public static void makeMultiresObject(Transform obj)
 	{
-		float _x = obj.localScale.x;
-		float _y = obj.localScale.y;
-		float x = (_x  * 640.0f / 960.0f)* Screen.width / Screen.height;
-		float y = (_y * 960.0f / 640.0f)* Screen.width / Screen.height;
+		float x = (obj.localScale.x  * 640.0f / 960.0f)* Screen.width / Screen.height;
 		
 		obj.localScale = new Vector3(x,obj.localScale.y,obj.localScale.z);
 
@@ -80,14 +77,12 @@ public class Utils {
 
 	public static float getMultiObjectX(Transform obj)
 	{
-		float _x = obj.localScale.x;
-		return (_x  * 640.0f / 960.0f)* Screen.width / Screen.height;
+		return (obj.localScale.x  * 640.0f / 960.0f)* Screen.width / Screen.height;
 	}
 
 	public static float getMultiObjectY(Transform obj)
 	{
-		float _y = obj.localScale.y;
-		return (_y * 960.0f / 640.0f)* Screen.width / Screen.height;
+		return (obj.localScale.y * 960.0f / 640.0f)* Screen.width / Screen.height;
 	}
 	
 	public static float getMultiObjPosX(float x)

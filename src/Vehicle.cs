@@ -15,7 +15,7 @@ public class Vehicle : MonoBehaviour {
 	{
 		damage++;
 
-		if (damage == 5f)
+		if (damage == 5)
 			return true;
 
 		return false;
