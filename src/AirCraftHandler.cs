@@ -229,7 +229,7 @@ public class AirCraftHandler : MonoBehaviour {
 		}
 	}
 	public void SetHeliRotation(float val){
-		heliScript.h_2=val;
+		heliScript.bank=val;
 		heliScript.h=val;
 	}
 	

@@ -2,11 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// Flies the helicopter while its body is not kinematic: forward at a cruising speed, turning by
-/// h, climbing or sinking by v and banking by h_2. altitude is its height.
+/// h, climbing or sinking by v and banking by bank. altitude is its height.
 /// </summary>
 public class BBHelicopterScript : MonoBehaviour {
 	public float h;
-	public float h_2;
+	public float bank;
 	public float v;
 	public float altitude;
 	public float cruiseSpeed = 30f;
@@ -17,7 +17,7 @@ public class BBHelicopterScript : MonoBehaviour {
 	void Update () {
 		if (!rigidbody.isKinematic) {
 			Vector3 angles = transform.eulerAngles;
-			transform.eulerAngles = new Vector3(angles.x, angles.y + h * turnSpeed * Time.deltaTime, -h_2 * bankAngle);
+			transform.eulerAngles = new Vector3(angles.x, angles.y + h * turnSpeed * Time.deltaTime, -bank * bankAngle);
 			transform.position += transform.TransformDirection(Vector3.forward) * cruiseSpeed * Time.deltaTime + Vector3.up * v * climbSpeed * Time.deltaTime;
 		}
 		altitude = transform.position.y;
@@ -25,7 +25,7 @@ public class BBHelicopterScript : MonoBehaviour {
 
 	public void ResetHeli () {
 		h = 0;
-		h_2 = 0;
+		bank = 0;
 		v = 0;
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 	}

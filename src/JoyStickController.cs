@@ -11,7 +11,7 @@ public class JoyStickController : MonoBehaviour {
 	
 	}
 	public void SetHeliRotation(float val){
-		heliScript.h_2 = val;
+		heliScript.bank = val;
 		heliScript.h = val;
 	}
 	public void SetMovement(float val){

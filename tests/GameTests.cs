@@ -35,7 +35,7 @@ public class GameTests
 		Play.Tap("FlyButton");
 		Play.Drag("Scroller", 20, 20);
 		BBHelicopterScript heli = Play.Aircraft.GetComponent<BBHelicopterScript>();
-		Assert.True(heli.h == 1 && heli.h_2 == 1 && heli.v == 1 && Play.Find("SpotLight") == null);
+		Assert.True(heli.h == 1 && heli.bank == 1 && heli.v == 1 && Play.Find("SpotLight") == null);
 		Engine.Run(1);
 		Assert.True(Play.Aircraft.transform.eulerAngles.y > 40 && heli.altitude > 10 && Play.Active("SpotLight") && !Play.Active("PoliceCar"));
 		Play.Find("JoyStick").GetComponent<JoyStickController>().SetMovement(-0.5f);
