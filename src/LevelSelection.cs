@@ -59,8 +59,8 @@ public class LevelSelection : MonoBehaviour {
 		LevelLength = GameObject.Find("LevelLength").transform.parent.gameObject;
 		
 		
-		LockedDialog = GameObject.Find("LockedDialog").gameObject;
-		LockedDialogOkButton = GameObject.Find("LockedDialogOkButton").gameObject;
+		LockedDialog = GameObject.Find("LockedDialog");
+		LockedDialogOkButton = GameObject.Find("LockedDialogOkButton");
 		LockedDialogOkButton.GetComponent<DialogButton>().TouchDown_Click_Event += LockedDialogOkButton_OnClick;
 		
 		LockedDialog.SetActive(false);
@@ -100,11 +100,11 @@ public class LevelSelection : MonoBehaviour {
 		{
 			if(unlockNowButton != null)
 			{
-				unlockNowButton.gameObject.SetActive(false);
+				unlockNowButton.SetActive(false);
 			}
 			if (unlockLevelsButton != null)
 			{
-				unlockLevelsButton.gameObject.SetActive(false);
+				unlockLevelsButton.SetActive(false);
 			}
 			GameObject[] lockedSprites = GameObject.FindGameObjectsWithTag("LockSprite");
 		for  (int i = 0; i < transform.childCount; i++)
@@ -121,7 +121,7 @@ public class LevelSelection : MonoBehaviour {
 		}
 		for(int i =0 ; i < lockedSprites.Length ;i++)
 		{
-			Destroy(lockedSprites[i].gameObject);
+			Destroy(lockedSprites[i]);
 		}
 		}
 	}
@@ -177,8 +177,8 @@ public class LevelSelection : MonoBehaviour {
 		if(productId == AdNetworkID_IOS.UnlockId)
 		{
 			Debug.Log("StoreSuccessPurchaseEventListener " +  AdNetworkID_IOS.UnlockId);
-			unlockLevelsButton.gameObject.SetActive(false);
-			unlockNowButton.gameObject.SetActive(false);
+			unlockLevelsButton.SetActive(false);
+			unlockNowButton.SetActive(false);
 			PlayerPrefs.SetInt("unlockedlevels",GameConstants.totalLevels);
 			PlayerPrefs.SetInt("unlocked",1);
 			PlayerPrefs.Save();
@@ -195,7 +195,7 @@ public class LevelSelection : MonoBehaviour {
 			}
 			for(int i =0 ; i < lockedSprites.Length ;i++)
 			{
-				Destroy(lockedSprites[i].gameObject);
+				Destroy(lockedSprites[i]);
 			}
 			LockedDialogOkButton_OnClick(LockedDialog);
 		}
@@ -206,7 +206,7 @@ public class LevelSelection : MonoBehaviour {
 					
 			if(unlockLevelsButton != null)
 			{
-			unlockLevelsButton.gameObject.SetActive(false);
+			unlockLevelsButton.SetActive(false);
 			}
 			Debug.Log("Consuming Test Purchase Successfull");
 		}

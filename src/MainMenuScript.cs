@@ -200,7 +200,7 @@ public void RemoveAdsButton_OnClick(GameObject sender){
 			lockedMissionDialog.SetActive(true);
 			GameObject[] btns = GameObject.FindGameObjectsWithTag("Button");
 			for(int i = 0 ; i < btns.Length ; i++){
-			btns[i].gameObject.GetComponent<DialogButton>().SetActive(false);
+			btns[i].GetComponent<DialogButton>().SetActive(false);
 			}
 		}
 	}
@@ -214,7 +214,7 @@ public void RemoveAdsButton_OnClick(GameObject sender){
 			lockedMissionDialog.SetActive(false);
 		
 			for(int i = 0 ; i < btns.Length ; i++){
-			btns[i].gameObject.GetComponent<DialogButton>().SetActive(true);
+			btns[i].GetComponent<DialogButton>().SetActive(true);
 			}
 	}	
 	
@@ -232,7 +232,7 @@ public void RemoveAdsButton_OnClick(GameObject sender){
 	
 	void Update () {	
 	
-		if (Input.GetKeyUp(KeyCode.Escape) && transform.gameObject.activeSelf == true)
+		if (Input.GetKeyUp(KeyCode.Escape) && gameObject.activeSelf == true)
 		{
 			exit.SetActive(true);
 			

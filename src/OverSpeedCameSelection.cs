@@ -47,7 +47,7 @@ public class OverSpeedCameSelection : MonoBehaviour
         {
             // Publishes the position of child index 2 every frame, so the car prefab's child order
             // matters.
-            GameConstants.carPosition = currentCar.transform.GetChild(2).transform.position;
+            GameConstants.carPosition = currentCar.transform.GetChild(2).position;
         }
         if (GameConstants.overSpeed && GameConstants.levelNo == 0)
         {

@@ -146,7 +146,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 
 		sound_buttonClick = (AudioClip)Resources.Load("Sound/Button Click2", typeof(AudioClip));
 
-		audio_button = this.transform.gameObject.AddComponent<AudioSource>();
+		audio_button = gameObject.AddComponent<AudioSource>();
 		audio_button.clip = sound_buttonClick;
 		audio_button.playOnAwake = false;
 		audio_button.Stop();
@@ -174,9 +174,9 @@ public class WeaponSelectionScript : MonoBehaviour {
 		
 		PlayButtonSound();
 		
-		obj_Cost.gameObject.SetActive(false);
+		obj_Cost.SetActive(false);
 		
-		obj_Buy.gameObject.SetActive(true);
+		obj_Buy.SetActive(true);
 		
 		LOCKED.SetActive(false);
 		
@@ -280,9 +280,9 @@ public class WeaponSelectionScript : MonoBehaviour {
 		if (GameConstants.purchasingWeapon)
 						return;
 
-		obj_Cost.gameObject.SetActive(true);
+		obj_Cost.SetActive(true);
 		
-		obj_Buy.gameObject.SetActive(false);
+		obj_Buy.SetActive(false);
 
 		Debug.Log ("WeaponUnlockButton_OnClick");
 
